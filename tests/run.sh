@@ -38,8 +38,9 @@ get -A "Mozilla/5.0 (iPad; CPU OS 17_0 like Mac OS X)" $U/MyConnectionInfo.aspx
 has 'name="viewport"'; t "a tablet gets the small-screen markup"
 curl -s $U/MyConnectionInfo.aspx >$T/p
 has frmMyConnectionInfo && ! has "<table"; t "nobody signed in: no grid"
-sqlite3 $D/OM.db "DROP TABLE UserConnectionLog"; get $U/MyConnectionInfo.aspx
+sqlite3 $D/OM.db "ALTER TABLE UserConnectionLog RENAME TO Hidden"; get $U/MyConnectionInfo.aspx
 has "could not be loaded" && grep -A1 "| BindMyConnectionInfo |" $D/ErrorLog.txt | grep -q "no such table" &&
   grep -q "at LORVETRO.TradingBL.Reports.GetMyConnectionInfo" $D/ErrorLog.txt; t "a failed query shows CONI1 and is logged"
+sqlite3 $D/OM.db "ALTER TABLE Hidden RENAME TO UserConnectionLog"
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]
