@@ -82,7 +82,7 @@ public class MyConnectionInfo : LORVETRO.BasePage, System.Web.SessionState.IRequ
         {
             // Paging queries the database again for the full table and lets the grid pick the new
             // page, since the rows are not cached between requests.
-            FTReportGridUC1.ReportGridPageChange((BindMyConnectionInfo()), e.NewPageIndex);
+            FTReportGridUC1.ReportGridPageChange(BindMyConnectionInfo(), e.NewPageIndex);
         }
         catch (Exception ex)
         {
@@ -101,7 +101,7 @@ public class MyConnectionInfo : LORVETRO.BasePage, System.Web.SessionState.IRequ
                 // Drops the last four characters of the trimmed cell text, which the existing
                 // comment treats as the AM/PM suffix. A cell shorter than four characters makes
                 // Substring throw, and the catch below only logs, so that row keeps its text.
-                e.Row.Cells[1].Text = offStr.Substring(0, (offStr.Length - 4));
+                e.Row.Cells[1].Text = offStr.Substring(0, offStr.Length - 4);
             }
             if(e.Row.RowType == DataControlRowType.Header)
             {
@@ -109,8 +109,7 @@ public class MyConnectionInfo : LORVETRO.BasePage, System.Web.SessionState.IRequ
                 // column name.
                 for (int i = 0; i < e.Row.Cells.Count; i++)
                 {
-                    string strColname = ResourceManager.GetCultureSpecificNames(e.Row.Cells[i].Text);
-                    e.Row.Cells[i].Text = strColname;
+                    e.Row.Cells[i].Text = ResourceManager.GetCultureSpecificNames(e.Row.Cells[i].Text);
 
                 }
             }
@@ -129,8 +128,7 @@ public class MyConnectionInfo : LORVETRO.BasePage, System.Web.SessionState.IRequ
             // before that, paging stays off for the rest of this request.
             FTReportGridUC1.GridPaging = false;
             FTReportGridUC1.BorderWidth = 1;
-            DataTable dt = null;
-            dt = (BindMyConnectionInfo());
+            DataTable dt = BindMyConnectionInfo();
             FTReportGridUC1.BindReportGrid(dt);
             StringWriter sw = new StringWriter();
             HtmlTextWriter htmlWriter = new HtmlTextWriter(sw);
@@ -155,8 +153,7 @@ public class MyConnectionInfo : LORVETRO.BasePage, System.Web.SessionState.IRequ
         try
         {
             FTReportGridUC1.GridPaging = false;
-            DataTable dt = null;
-            dt = (BindMyConnectionInfo());
+            DataTable dt = BindMyConnectionInfo();
             FTReportGridUC1.BindReportGrid(dt);
             StringWriter sw = new StringWriter();
             HtmlTextWriter htmlWriter = new HtmlTextWriter(sw);
