@@ -98,9 +98,8 @@ public class MyConnectionInfo : LORVETRO.BasePage, System.Web.SessionState.IRequ
             {
                 //Format the date OffLoginTime by removing AM and PM
                 string offStr = e.Row.Cells[1].Text.Trim();
-                // Drops the last four characters of the trimmed cell text, which the existing
-                // comment treats as the AM/PM suffix. A cell shorter than four characters makes
-                // Substring throw, and the catch below only logs, so that row keeps its text.
+                // A cell shorter than four characters makes Substring throw, and the catch below
+                // only logs, so that row keeps its text.
                 e.Row.Cells[1].Text = offStr.Substring(0, offStr.Length - 4);
             }
             if(e.Row.RowType == DataControlRowType.Header)
