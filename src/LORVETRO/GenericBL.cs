@@ -34,7 +34,7 @@ namespace LORVETRO.GenericBL
     {
         public static string GetCultureSpecificNames(string name)
         {
-            return HttpContext.GetGlobalResourceObject("Resource", name) as string ?? name;
+            return MsgManager.GetMsgCodeValue(name) ?? name;
         }
     }
     public class Utility
